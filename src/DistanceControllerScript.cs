@@ -9,7 +9,7 @@ using System.Collections;
 public class DistanceControllerScript : MonoBehaviour {
 
 	public VirtualButtonEventHandler vbe;
-	public CharacterSwitcher characterSwitcherCTRL;
+	public CharacterSwitcherGeneral characterSwitcherCTRL;
 	public VillainSwitcher villainSwitcherCTRL;
 	public GFSwitcher gfSwitcherCTRL;
 	public AnimationSpeedController animationController;

@@ -7,7 +7,7 @@ using UnityEngine;
 public class InitiatorScript : MonoBehaviour {
 	
 	public VirtualButtonEventHandler vbe;
-	public CharacterSwitcher characterSwitcherCTRL;
+	public CharacterSwitcherGeneral characterSwitcherCTRL;
 	public VillainSwitcher villainSwitcherCTRL;
 	
 	public GFSwitcher gfSwitcherCTRL;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MetaioGUIButtons : MonoBehaviour {
 
 	//CharacterSwitcher script attached to this GameObject
-	public CharacterSwitcher characterSwitcherCTRL;
+	public CharacterSwitcherGeneral characterSwitcherCTRL;
 	public VillainSwitcher villainSwitcherCTRL;
 	public GFSwitcher gfSwitcherCTRL;
 	public Metaio_InitiatorScript initiatorScriptCTRL;

@@ -18,7 +18,7 @@ public class Metaio_DistanceControllerScript : MonoBehaviour {
 	public MetaioGUIButtons mgb;
 	
 	//Get each container's controller class
-	public CharacterSwitcher characterSwitcherCTRL;
+	public CharacterSwitcherGeneral characterSwitcherCTRL;
 	public VillainSwitcher villainSwitcherCTRL;
 	public GFSwitcher gfSwitcherCTRL;
 	

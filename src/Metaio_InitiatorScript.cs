@@ -7,7 +7,7 @@ using UnityEngine;
 public class Metaio_InitiatorScript : MonoBehaviour {
 
 	public MetaioGUIButtons mgb;
-	public CharacterSwitcher characterSwitcherCTRL;
+	public CharacterSwitcherGeneral characterSwitcherCTRL;
 	public VillainSwitcher villainSwitcherCTRL;
 	public GFSwitcher gfSwitcherCTRL;
 	public GameObject mainContainer, villainContainer, gfContainer;

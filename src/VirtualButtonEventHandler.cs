@@ -8,7 +8,7 @@ public class VirtualButtonEventHandler : MonoBehaviour, IVirtualButtonEventHandl
 	
 	
 	#region PUBLIC_MEMBERS
-	public CharacterSwitcher characterSwitcherCTRL;
+	public CharacterSwitcherGeneral characterSwitcherCTRL;
 	public VillainSwitcher villainSwitcherCTRL;
 	public GFSwitcher gfSwitcherCTRL;
 	public InitiatorScript initiatorScriptCTRL;
