@@ -28,7 +28,7 @@ public class AutoTypeGeneral : MonoBehaviour
 	
 	void Start () {
 		BioText = BioMain[i].text;
-		TypeText(BioText);
+		StartCoroutine(TypeText(BioText));
 	}
 	
 	void Update () {
@@ -36,8 +36,7 @@ public class AutoTypeGeneral : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The body never yields, so all letters are added in a single frame, each with its own
-	/// one-shot sound. Start discards the result without StartCoroutine.
+	/// Adds one letter, with its sound, every letterPause seconds.
 	/// </summary>
 	IEnumerator TypeText(string textString) {
 		
@@ -46,8 +45,7 @@ public class AutoTypeGeneral : MonoBehaviour
 			// play audio when texting is typing
 			if (TypeSound) 
 				audio.PlayOneShot (TypeSound);
+			yield return new WaitForSeconds(letterPause);
 		}
-		
-		return null;
 	}
 }

@@ -311,10 +311,8 @@ public class DistanceControllerScript : MonoBehaviour {
 				}
 			break;
 			case 8:
-				// Index 8 plays villainBioArray[8] but reads and sets the played flag at index 0,
-				// so characters 0 and 8 share one flag.
-				if(!villainBioPlayed[0]){
-					villainBioPlayed[0] = true;
+				if(!villainBioPlayed[8]){
+					villainBioPlayed[8] = true;
 					playAudioClip(villainBioArray[8]);
 				}
 			break;

@@ -137,12 +137,9 @@ public class ScreenDragBehaviour : MonoBehaviour
 						// cleared when a touch ends.
 						doubleTouchSwitch = true;
 					
-						// The bracket holds a bool OR of three colliders, which Unity turns into a
-						// plain true or false, so this compares the picked collider with that bool
-						// and not with each container.
-						if (pickedObject.collider == (mainContainer.collider ||
-					    	villainContainer.collider ||
-					    	gfContainer.collider) &&
+						if ((pickedObject.collider == mainContainer.collider ||
+					    	pickedObject.collider == villainContainer.collider ||
+					    	pickedObject.collider == gfContainer.collider) &&
 					   	 	pickedObject.collider != infoContainer.collider)
 						{
 										

@@ -20,7 +20,7 @@ public abstract class VirtualButtonAbstractBehaviour : MonoBehaviour
 	internal void SetCovered(bool covered)
 	{
 		foreach (IVirtualButtonEventHandler h in handlers.ToArray())
-			if (covered) h.OnButtonPressed(this); else h.OnButtonReleased(this);
+			Engine.Guard(() => { if (covered) h.OnButtonPressed(this); else h.OnButtonReleased(this); });
 	}
 }
 
@@ -44,7 +44,7 @@ public class TrackableBehaviour : MonoBehaviour
 	{
 		Status previous = status;
 		status = newStatus;
-		foreach (ITrackableEventHandler h in handlers.ToArray()) h.OnTrackableStateChanged(previous, newStatus);
+		foreach (ITrackableEventHandler h in handlers.ToArray()) Engine.Guard(() => h.OnTrackableStateChanged(previous, newStatus));
 	}
 }
 

@@ -76,6 +76,13 @@ namespace UnityEngine
 			return b.enabled && b.gameObject.scene == scene && b.gameObject.activeInHierarchy;
 		}
 
+		// An exception thrown by a script is printed, as Unity's console does, and the frame goes on.
+		internal static void Guard(Action call)
+		{
+			try { call(); }
+			catch (Exception e) { Report(e); }
+		}
+
 		static void Call(MonoBehaviour b, string name)
 		{
 			Tuple<Type, string> key = Tuple.Create(b.GetType(), name);
@@ -91,7 +98,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Report(e.InnerException); }
 		}
 
-		static void Report(Exception e)
+		internal static void Report(Exception e)
 		{
 			Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}

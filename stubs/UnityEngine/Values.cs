@@ -74,7 +74,7 @@ namespace UnityEngine
 		{
 			double d = radians * 180.0 / Math.PI;
 			d = Math.Round(d, 3) % 360.0;
-			return (float)(d < 0 ? d + 360.0 : d);
+			return (float)((d < 0 ? d + 360.0 : d) + 0.0);
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
