@@ -21,9 +21,12 @@ namespace Player
 			Engine.Loader = name =>
 			{
 				scene = new Scenes();
-				try { scene.Build(name); }
+				try
+				{
+					scene.Build(name);
+					output.WriteLine("[scene] " + name + " loaded");
+				}
 				catch (ArgumentException e) { output.WriteLine(e.Message); }
-				output.WriteLine("[scene] " + name + " loaded");
 			};
 			Engine.quit = false;
 			Input.Clear();
@@ -99,7 +102,7 @@ namespace Player
 						break;
 				}
 			}
-			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException || e is NullReferenceException)
+			catch (Exception e)
 			{
 				output.WriteLine("can't " + line + ": " + e.Message);
 			}
@@ -167,7 +170,7 @@ namespace Player
 			TextMesh text = go.GetComponent<TextMesh>();
 			if (text != null) s.Append(" text=\"" + text.text + "\" color=" + text.color);
 			Renderer renderer = go.renderer;
-			if (renderer != null) s.Append(" material=" + Name(renderer.material));
+			if (renderer != null) s.Append(" material=" + Name(renderer.material) + " (texture " + Name(renderer.material == null ? null : renderer.material.mainTexture) + ")");
 			AudioSource audio = go.audio;
 			if (audio != null) s.Append(" clip=" + Name(audio.clip) + " playing=" + audio.isPlaying + " oneshot=" + Name(audio.lastOneShot));
 			Animation animation = go.animation;

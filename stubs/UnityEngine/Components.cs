@@ -33,8 +33,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
-
 		internal virtual bool Raycast(Ray ray, out float distance) { distance = 0; return false; }
 	}
 

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		string objectName = "";
 
-		public virtual string name { get { return objectName; } set { objectName = value; } }
+		public string name { get { return objectName; } set { objectName = value; } }
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null); }
 
@@ -22,8 +22,6 @@ namespace UnityEngine
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
 		public override int GetHashCode() { return base.GetHashCode(); }
-
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object
@@ -62,8 +60,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
 			List<T> found = new List<T>();
@@ -82,7 +78,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
@@ -91,14 +86,11 @@ namespace UnityEngine
 		public Animation animation { get { return gameObject.animation; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
+	public class Behaviour : Component { }
 
 	public class Coroutine
 	{

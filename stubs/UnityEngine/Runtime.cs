@@ -73,7 +73,7 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour b)
 		{
-			return b.enabled && b.gameObject.scene == scene && b.gameObject.activeInHierarchy;
+			return b.gameObject.scene == scene && b.gameObject.activeInHierarchy;
 		}
 
 		// An exception thrown by a script is printed, as Unity's console does, and the frame goes on.
@@ -127,16 +127,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class AsyncOperation : YieldInstruction
+	public sealed class AsyncOperation
 	{
 		internal string level;
 		internal int frames;
@@ -169,7 +167,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public enum KeyCode { Escape = 27 }
 
@@ -238,7 +236,7 @@ namespace UnityEngine
 			{
 				Collider c = go.collider;
 				float distance;
-				if (c != null && c.enabled && go.activeInHierarchy && c.Raycast(ray, out distance) && distance <= maxDistance && distance < hitInfo.distance)
+				if (c != null && go.activeInHierarchy && c.Raycast(ray, out distance) && distance <= maxDistance && distance < hitInfo.distance)
 					hitInfo = new RaycastHit { transform = go.transform, collider = c, distance = distance };
 			}
 			return hitInfo.collider != null;
