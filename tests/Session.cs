@@ -36,7 +36,7 @@ sealed class Session
 
 	public T Get<T>(string name) where T : Component { return this[name].GetComponent<T>(); }
 
-	public T Script<T>() where T : MonoBehaviour { return Host.Find(typeof(T).Name)?.GetComponent<T>() ?? Engine.objects.Select(go => go.GetComponent<T>()).First(c => c != null); }
+	public T Script<T>() where T : MonoBehaviour { return Engine.objects.Select(go => go.GetComponent<T>()).First(c => c != null); }
 
 	public T Asset<T>(string name) where T : UnityEngine.Object { return (T)host.scene.assets[name]; }
 

@@ -181,16 +181,18 @@ namespace Player
 
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(go => go.name == name); }
 
-		T Asset<T>(string name) where T : UnityEngine.Object
+		T Asset<T>(string name) where T : UnityEngine.Object { return (T)Asset(typeof(T), name); }
+
+		object Asset(Type type, string name)
 		{
 			object asset;
 			if (!assets.TryGetValue(name, out asset))
 			{
-				asset = typeof(T) == typeof(TextAsset) ? new TextAsset(name) : Activator.CreateInstance(typeof(T));
+				asset = type == typeof(TextAsset) ? new TextAsset(name) : Activator.CreateInstance(type);
 				((UnityEngine.Object)asset).name = name;
 				assets[name] = asset;
 			}
-			return (T)asset;
+			return asset;
 		}
 
 		// Fills each still-empty public field: from the table by name, else a scene object of that
@@ -238,7 +240,7 @@ namespace Player
 					?? typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
 			}
 			if (type == typeof(Texture) || type == typeof(AudioClip) || type == typeof(Material))
-				return typeof(Scenes).GetMethod("Asset", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(type).Invoke(this, new object[] { name });
+				return Asset(type, name);
 			return null;
 		}
 	}
