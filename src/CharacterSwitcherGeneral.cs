@@ -46,6 +46,7 @@ public class CharacterSwitcherGeneral : MonoBehaviour {
 		
 		if (mainCharacterArray.Length > 0)
 		{
+			hideEveryone(mainCharacterArray);
 			// The Main Character from the array
 			mainCharacterArray[randomNum].SetActive(true);
 			Debug.Log("Showing " + mainCharacterArray[randomNum].name + "!!!!!!!!!!!!!!!!!!!!!!!!");

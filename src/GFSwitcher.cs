@@ -40,7 +40,7 @@ public class GFSwitcher : MonoBehaviour {
 		randomNum = Random.Range(0,GFCharacterArray.Length);
 		
 		if(GFCharacterArray.Length > 0){
-			// Characters from an earlier call are not hidden here.
+			hideEveryone(GFCharacterArray);
 			GFCharacterArray[randomNum].SetActive(true);
 			
 			if(randomNum == 1){

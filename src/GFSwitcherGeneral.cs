@@ -38,13 +38,14 @@ public class GFSwitcherGeneral : MonoBehaviour {
 	/// <summary>
 	/// The argument is overwritten. Random.Range with ints excludes the maximum, so the result is
 	/// 0..Length-1. With an empty array it returns 0 and activates nothing. Other characters are
-	/// not hidden here.
+	/// hidden first.
 	/// </summary>
 	public int getRandomGFCharacter(int randomNum){
 		randomNum = Random.Range(0, GFCharacterArray.Length);
 		Debug.Log("Random number is "+randomNum);
 		
 		if(GFCharacterArray.Length > 0){
+			hideEveryone(GFCharacterArray);
 			GFCharacterArray[randomNum].SetActive(true);
 			Debug.Log("Showing "+GFCharacterArray[randomNum].name+"!!!!!!!!!!!!!!!!!!!!!!!!");
 		}

@@ -150,16 +150,14 @@ public class Metaio_ScreenDragBehaviour : MonoBehaviour {
 				if(Input.GetTouch(0).phase == TouchPhase.Moved && pickedObject == null){
 					targetArrowMat.mainTexture = targetArrowHighlighted;
 					if(Input.GetTouch(0).deltaPosition.x >= 0){
-						// The clamp keeps each change within 0 to 3 degrees. Both branches clamp
-						// the same expression, so the step size comes from the current
-						// rotateFactor and not from the size of the swipe.
-						rotateFactor -= Mathf.Clamp(rotateFactor - Input.GetTouch(0).deltaPosition.x*1.0f, 0.0f, 3f);
+						// The clamp keeps each change within 0 to 3 degrees, sized by the swipe.
+						rotateFactor -= Mathf.Clamp(Input.GetTouch(0).deltaPosition.x*1.0f, 0.0f, 3f);
 						mainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 						villainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 						gfContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 						targetArrow.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 					}else if(Input.GetTouch(0).deltaPosition.x < 0){
-						rotateFactor += Mathf.Clamp(rotateFactor - Input.GetTouch(0).deltaPosition.x*1.0f, 0.0f, 3f);
+						rotateFactor += Mathf.Clamp(-Input.GetTouch(0).deltaPosition.x*1.0f, 0.0f, 3f);
 						mainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 						villainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 						gfContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
@@ -227,7 +225,7 @@ public class Metaio_ScreenDragBehaviour : MonoBehaviour {
 				}
 			
 			// Ending any touch resets the pick, all one-shot flags and both highlight textures.
-			if (touch.phase == TouchPhase.Ended){			
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){			
 				pickedObject = null;
 				touchTreePhase = false;
 				colliderCheckerState = false;

@@ -180,7 +180,7 @@ public class ScreenDragBehaviour : MonoBehaviour
 			}
 			
 			// Two Touch Pinching
-			if(Input.touchCount == 2)
+			if(Input.touchCount == 2 && touch.fingerId == Input.GetTouch(0).fingerId)
 			{
 				
 				if (Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Moved 
@@ -211,7 +211,7 @@ public class ScreenDragBehaviour : MonoBehaviour
 						float t2delta = Input.GetTouch(1).deltaPosition.magnitude / Input.GetTouch(1).deltaTime;
 						
 						// Apply general clamping to bound scale to a min - max
-            			if (diff + varianceInDistances <= 5f && t1delta > minPinchSpeed && t2delta > minPinchSpeed)
+            			if (diff + varianceInDistances < 5f && t1delta > minPinchSpeed && t2delta > minPinchSpeed)
             			{
 							
 							// With speed 5 the clamp argument is scaleFactor - 5, so for any scale
@@ -234,7 +234,7 @@ public class ScreenDragBehaviour : MonoBehaviour
 		
 						
 						// The threshold is 5 minus varianceInDistances, so with the default of 5 a
-						// diff above 0 scales up and 0 or less scales down.
+						// diff above 0 scales up, below 0 scales down, and 0 leaves the scale.
 						if (diff + varianceInDistances > 5f && t1delta > minPinchSpeed && t2delta > minPinchSpeed)
             			{
 							
@@ -273,10 +273,8 @@ public class ScreenDragBehaviour : MonoBehaviour
 						
 							if(Input.GetTouch(0).deltaPosition.x >= 0)
 							{
-								// Clamp limits each frame's turn to 0..3 degrees; the argument
-								// includes rotateFactor itself, so once rotateFactor is above 3
-								// plus the swipe delta the step stays at 3.
-								rotateFactor -= Mathf.Clamp(+rotateFactor - Input.GetTouch(0).deltaPosition.x * 1f, 0f, 3f);
+								// Clamp limits each frame's turn to 0..3 degrees, sized by the swipe.
+								rotateFactor -= Mathf.Clamp(Input.GetTouch(0).deltaPosition.x * 1f, 0f, 3f);
 								mainContainer.transform.rotation = Quaternion.Euler(0f, rotateFactor, 0f);
 								villainContainer.transform.rotation = Quaternion.Euler(0f, rotateFactor, 0f);
 								gfContainer.transform.rotation = Quaternion.Euler(0f, rotateFactor, 0f);
@@ -287,7 +285,7 @@ public class ScreenDragBehaviour : MonoBehaviour
 							else if(Input.GetTouch(0).deltaPosition.x < 0)
 							{
 								
-								rotateFactor += Mathf.Clamp(+rotateFactor - Input.GetTouch(0).deltaPosition.x * 1f, 0f, 3f);
+								rotateFactor += Mathf.Clamp(-Input.GetTouch(0).deltaPosition.x * 1f, 0f, 3f);
 								mainContainer.transform.rotation = Quaternion.Euler(0f, rotateFactor, 0f);
 								villainContainer.transform.rotation = Quaternion.Euler(0f, rotateFactor, 0f);
 								gfContainer.transform.rotation = Quaternion.Euler(0f, rotateFactor, 0f);
@@ -407,7 +405,7 @@ public class ScreenDragBehaviour : MonoBehaviour
 			}
 			
 			// When touches are up start when touch is released
-			if(touch.phase == TouchPhase.Ended)
+			if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				pickedObject = null;
 				touchTreePhase = false;

@@ -24,8 +24,7 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 	private Transform pickedObject = null;
 	public bool infoTabBool;
 	/// <summary>
-	/// colliderCheckerState is never reset in the shown code, so once any tap hits an avatar,
-	/// colliderChecker keeps returning true for later taps.
+	/// colliderCheckerState builds up in colliderChecker and is cleared when the touch ends.
 	/// </summary>
 	public bool colliderCheckerState, collidersTempState;
 	/// <summary>
@@ -33,6 +32,7 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 	/// character info and bios once instead of every frame.
 	/// </summary>
 	public bool touchTreePhase;
+	public bool doubleTouchSwitch;
 	//main trees collider array
 	public Collider[] mainAvatarColliders;
 	//villain trees collider array
@@ -125,8 +125,9 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 				}
 			}
 			//What to do when tapCount is 2 and Touch Count is 1
-			else if(Input.touchCount == 1 && Input.GetTouch(0).tapCount == 2 && Input.GetTouch(0).phase == TouchPhase.Stationary)
+			else if(Input.touchCount == 1 && Input.GetTouch(0).tapCount == 2 && Input.GetTouch(0).phase == TouchPhase.Stationary && doubleTouchSwitch == false)
 			{
+				doubleTouchSwitch = true;
 				if(pickedObject != null && pickedObject.collider != infoContainer.collider)
 				{
 					audio.PlayOneShot(vbe.clickHit, 0.3F);
@@ -149,7 +150,7 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 					}
 				}
 			}
-			else if(Input.touchCount == 2)
+			else if(Input.touchCount == 2 && touch.fingerId == Input.GetTouch(0).fingerId)
 			{
 				if(Input.GetTouch(0).phase == TouchPhase.Moved)
 				{
@@ -171,7 +172,7 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 
 							// The threshold uses diff + varianceInDistances, so with the default
 							// of 5 the spread must shrink by at least 4 pixels to count as
-							// pinching in; anything else counts as zooming out.
+							// pinching in, and grow by at least 4 to count as zooming out.
 							if((diff + varianceInDistances) <= 1f && velocity1 > minPinchSpeed && velocity2 > minPinchSpeed)
 							{
 								// With scaleFactor between 0.7 and 4 and speed 5, the clamp always
@@ -195,7 +196,7 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 								gfContainer.transform.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
 							}
 
-							if((diff + varianceInDistances) > 1f && velocity1 > minPinchSpeed && velocity2 > minPinchSpeed)
+							if((diff - varianceInDistances) >= -1f && velocity1 > minPinchSpeed && velocity2 > minPinchSpeed)
 							{
 								scaleFactor += Mathf.Clamp(scaleFactor - 1 * speed, 0.100f, 1);
 
@@ -225,10 +226,8 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 				
 				if(Input.GetTouch(0).deltaPosition.x >= 0)
 				{
-					// The step is clamped to 0 through 7 degrees, but it depends on the running
-					// rotateFactor, so the rotation changes by up to 7 degrees per frame rather
-					// than following the finger distance.
-					rotateFactor -= Mathf.Clamp(rotateFactor - Input.GetTouch(0).deltaPosition.x * 1, 0f, 7f);
+					// The step follows the finger distance, clamped to 0 through 7 degrees.
+					rotateFactor -= Mathf.Clamp(Input.GetTouch(0).deltaPosition.x * 1, 0f, 7f);
 					mainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 					villainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 					gfContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
@@ -236,7 +235,7 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 				}
 				else if(Input.GetTouch(0).deltaPosition.x < 0)
 				{
-					rotateFactor += Mathf.Clamp(rotateFactor - Input.GetTouch(0).deltaPosition.x * 1, 0f, 7f);
+					rotateFactor += Mathf.Clamp(-Input.GetTouch(0).deltaPosition.x * 1, 0f, 7f);
 					mainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 					villainContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
 					gfContainer.transform.rotation = Quaternion.Euler(0, rotateFactor, 0);
@@ -334,13 +333,15 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 				}
 			}
 
-			// Ending any touch clears the pick and the tap latch and restores both textures, so
-			// the next touch starts fresh.
-			if(touch.phase == TouchPhase.Ended)
+			// Ending or cancelling any touch clears the pick and the tap latches and restores both
+			// textures, so the next touch starts fresh.
+			if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				Debug.Log("Touch phase Ended");
 				pickedObject = null;
 				touchTreePhase = false;
+				colliderCheckerState = false;
+				doubleTouchSwitch = false;
 				targetArrowMat.mainTexture = targetArrowOriginal;
 				InfoBorderMat.mainTexture = InfoBorderOriginal;
 			}

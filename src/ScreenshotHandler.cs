@@ -25,12 +25,11 @@ public class ScreenshotHandler : MonoBehaviour
 			
 			ssFilename = "FinalFantasyVIII_AW_" + hr + "-" + min + "-" + sec + "-" + mSec + screenshotCount + ".png";
 			
-		}while(File.Exists(ssFilename));
+		}while(File.Exists(Application.persistentDataPath + "/../../../../DCIM/Camera/" + ssFilename));
 		
 		audio.PlayOneShot(SFX_screenshot);
 		
-		// The file is written at a path relative to the app's data folder, while File.Exists above
-		// checks only the bare filename.
+		// The file is written at a path relative to the app's data folder, the one checked above.
 		Application.CaptureScreenshot("../../../../DCIM/Camera/" + ssFilename);
 
 	}

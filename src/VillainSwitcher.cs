@@ -38,6 +38,7 @@ public class VillainSwitcher : MonoBehaviour
 		
 		if(villainCharacterArray.Length > 0)
 		{
+			hideEveryone(villainCharacterArray);
 			villainCharacterArray[randomNum].SetActive(true);
 			
 			// Indices 1 and 3 also show the next character and 2 and 4 the previous one, so the

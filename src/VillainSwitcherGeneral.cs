@@ -43,6 +43,7 @@ public class VillainSwitcherGeneral : MonoBehaviour {
 		// Skips activation for an empty array, but the returned 0 is then not a valid index.
 		if(villainCharacterArray.Length > 0)
 		{
+			hideEveryone(villainCharacterArray);
 			villainCharacterArray[randomNum].SetActive(true);
 			Debug.Log("Showing " + villainCharacterArray[randomNum].name + "!!!!!!!!!!!!!!!!!!!!!!!!");
 		}

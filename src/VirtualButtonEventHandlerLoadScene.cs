@@ -51,6 +51,8 @@ public class VirtualButtonEventHandlerLoadScene : MonoBehaviour, IVirtualButtonE
 	//EVENTS WHEN THE BUTTONS ARE RELEASED
 	public void OnButtonReleased(VirtualButtonAbstractBehaviour vb)
     {
+		if (vb.VirtualButtonName != "VirtualButtonLoadAnotherScene")
+			return;
 		ButtonMat.mainTexture = unpressedTexture;
 		// The delay keeps the pressed state visible for SecondsVisible seconds before the scene
 		// changes.

@@ -208,9 +208,9 @@ public class JobTests
 		Assert.Equal("none", s.Playing("DistanceControllerScript"));
 
 		s.Do("touch began 360 240, began 440 240");
-		for (int i = 0; i < 20; i++) s.Do("touch moved 360 240 -10 0, moved 440 240 10 0");
+		for (int i = 0; i < 35; i++) s.Do("touch moved 360 240 -10 0, moved 440 240 10 0");
 		Assert.Equal(4f, s["villainContainer"].transform.localScale.x);
-		for (int i = 0; i < 20; i++) s.Do("touch moved 360 240 10 0, moved 440 240 -10 0");
+		for (int i = 0; i < 35; i++) s.Do("touch moved 360 240 10 0, moved 440 240 -10 0");
 		Assert.Equal(0.7f, s["gfContainer"].transform.localScale.x, 3);
 		s.Do("touch ended 360 240, ended 440 240");
 
@@ -336,15 +336,17 @@ public class JobTests
 		s.Do("touch ended mainContainer",
 			"touch began infoContainer 0 0 2", "touch stationary infoContainer 0 0 2", "touch ended infoContainer");
 		Assert.Equal("none", s.Playing("DistanceControllerScriptGeneral"));
-		s.Do("touch began infoContainer 0 0 2", "touch stationary infoContainer 0 0 2", "touch ended infoContainer");
+		s.Do("touch began infoContainer 0 0 2", "touch stationary infoContainer 0 0 2", "touch stationary infoContainer 0 0 2", "touch ended infoContainer");
 		Assert.Equal("mainActuallInfoArray 1", s.Playing("DistanceControllerScriptGeneral"));
 
 		s.Do("touch began 340 240, began 460 240", "touch moved 330 240 -10 0, moved 470 240 10 0", "touch ended 330 240, ended 470 240");
-		Assert.Equal(1.2f, s["mainContainer"].transform.localScale.x, 3);
+		Assert.Equal(1.1f, s["mainContainer"].transform.localScale.x, 3);
 
 		s.Do("touch began 100 400", "touch moved 90 400 -10 0");
 		Assert.Equal(8f, s["villainContainer"].transform.eulerAngles.y, 1);
 		Assert.Equal(8f, s["targetArrow"].transform.eulerAngles.y, 1);
+		s.Do("touch moved 100 400 10 0");
+		Assert.Equal(1f, s["gfContainer"].transform.eulerAngles.y, 1);
 		s.Do("touch ended 90 400", "press VirtualButtonTree", "tap mainAvatar4");
 		Assert.Equal(new[] { 4 }, s.Shown("main"));
 		Assert.Equal("main 4", s.Get<TextMesh>("infoNames").text);
@@ -477,6 +479,8 @@ public class JobTests
 		Assert.Equal("mainActuallInfoArray 4", s.Playing("Metaio_DistanceControllerScript"));
 		s.Do("touch began 100 400, began 200 400", "touch moved 90 400 -10 0, moved 190 400 -10 0");
 		Assert.Equal(186f, s["gfContainer"].transform.eulerAngles.y, 1);
+		s.Do("touch moved 91 400 1 0, moved 191 400 1 0");
+		Assert.Equal(184f, s["gfContainer"].transform.eulerAngles.y, 1);
 		s.Do("touch ended 90 400, ended 190 400", "tap TreeCheck", "tap Villain", "tap villainAvatar3");
 		Assert.Equal(new[] { 5 }, s.Shown("villain"));
 		Assert.Equal("villain 5", s.Get<TextMesh>("infoNames").text);

@@ -167,7 +167,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public enum KeyCode { Escape = 27 }
 
@@ -189,6 +189,8 @@ namespace UnityEngine
 		public Vector2 deltaPosition { get; private set; }
 		public float deltaTime { get; private set; }
 		public int tapCount { get; private set; }
+		// The finger's place in the frame's list of touches.
+		public int fingerId { get; internal set; }
 	}
 
 	public static class Input
@@ -202,7 +204,11 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
-		internal static void SetTouches(params Touch[] frameTouches) { current = frameTouches; }
+		internal static void SetTouches(params Touch[] frameTouches)
+		{
+			for (int i = 0; i < frameTouches.Length; i++) frameTouches[i].fingerId = i;
+			current = frameTouches;
+		}
 		internal static void PressKey(KeyCode key) { keysDown.Add(key); }
 
 		internal static void Clear()
