@@ -82,15 +82,15 @@ public class ScreenDragBehaviour : MonoBehaviour
 				{
 				
 					// deltaPosition is halved against half the screen size, so a drag across the
-					// full width gives xw = 2; the result is scaled by the frustum half-height at
-					// 3.5 times the camera distance.
+					// full width gives pixelOffsetX = 2; the result is scaled by the frustum
+					// half-height at 3.5 times the camera distance.
 					Vector2 dragD = touch.deltaPosition;
 		            
-					float z0w = 0.5f * Screen.width;
-					float y0h = 0.5f * Screen.height;
+					float halfScrWidth = 0.5f * Screen.width;
+					float halfScrHeight = 0.5f * Screen.height;
 		 
-					float xw = dragD.x / z0w;
-					float yh = dragD.y / y0h;
+					float pixelOffsetX = dragD.x / halfScrWidth;
+					float pixelOffsetY = dragD.y / halfScrHeight;
 		
 					Vector3 lookAtVec = pickedObject.transform.position - Camera.main.transform.position;
 					// The 3.5 multiplier makes the drag move the object further than the finger
@@ -100,7 +100,7 @@ public class ScreenDragBehaviour : MonoBehaviour
 					float vFov = Camera.main.fieldOfView * Mathf.Deg2Rad;
 					float h = camlookAtVecDist * Mathf.Tan(vFov / 2);
 		
-					Vector3 dragVectorInCameraSpace = new Vector3(h * xw, h * yh, 0);
+					Vector3 dragVectorInCameraSpace = new Vector3(h * pixelOffsetX, h * pixelOffsetY, 0);
 					Vector3 dragVectorInWorldSpace = Camera.main.transform.TransformDirection(dragVectorInCameraSpace);
 					pickedObject.position = pickedObject.position + dragVectorInWorldSpace;
 					// Y is forced to 0 after every move, so dragging only slides the object on the
@@ -195,15 +195,14 @@ public class ScreenDragBehaviour : MonoBehaviour
 					{
 
 		            	// Get Distance Vectors between touches
-        		    	Vector2 oldTouchDist = Input.GetTouch(0).position - Input.GetTouch(1).position;
-            			// Despite the names, oldTouchDist uses the current positions and
-            			// currTouchDist the positions one frame earlier, so a positive diff means
-            			// the fingers moved apart.
-            			Vector2 currTouchDist = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition -
+        		    	Vector2 currTouchDist = Input.GetTouch(0).position - Input.GetTouch(1).position;
+            			// oldTouchDist uses the positions one frame earlier, so a positive diff
+            			// means the fingers moved apart.
+            			Vector2 oldTouchDist = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition -
 					  	  (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
 			
 						// Convert to difference vector
-			    		float diff = oldTouchDist.magnitude - currTouchDist.magnitude;
+			    		float diff = currTouchDist.magnitude - oldTouchDist.magnitude;
 			
 						// deltaTime can be 0 on a touch's first frame, which gives infinity here
 						// and passes the minPinchSpeed test.
