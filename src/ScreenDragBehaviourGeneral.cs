@@ -94,15 +94,15 @@ public class ScreenDragBehaviourGeneral : MonoBehaviour {
 					Vector3 direction = pickedObject.transform.position - Camera.main.transform.position;
 					// The distance is scaled by 4 before it is projected, so the object moves four
 					// times as far as the plain frustum width under the finger would give.
-					float H_dist = direction.magnitude * 4;
+					float clipPlaneDistance = direction.magnitude * 4;
 					float fov_rad = Camera.main.fieldOfView * Mathf.Deg2Rad;
 					// Half the frustum height at that distance; for example, at a distance of 100,
 					// times 4 with a 60 degree field of view, this is 400 * tan(30°) ≈ 231 world
 					// units per half screen.
-					float f_dist = H_dist * Mathf.Tan(fov_rad / 2);
+					float clipPlaneHalfHeight = clipPlaneDistance * Mathf.Tan(fov_rad / 2);
 
 
-					Vector3 move = new Vector3 (f_dist * relativeDisplacementX, f_dist * relativeDisplacementY, 0);
+					Vector3 move = new Vector3 (clipPlaneHalfHeight * relativeDisplacementX, clipPlaneHalfHeight * relativeDisplacementY, 0);
 					Vector3 direMove = Camera.main.transform.TransformDirection (move);
 					pickedObject.position += direMove;
 
