@@ -99,8 +99,8 @@ public class GFSwitcher : MonoBehaviour {
 	
 	public void hideEveryone(GameObject[] arr){
 		
-		foreach (GameObject temp in arr){
-			temp.SetActive(false);
+		foreach (GameObject someone in arr){
+			someone.SetActive(false);
 		}
 	}
 	

@@ -145,8 +145,8 @@ public class IndicatorScriptBehaviour : MonoBehaviour {
 	
 	public void setOffAllIndicators(GameObject[] goArr){
 		
-		foreach(GameObject temp in goArr){
-					temp.renderer.material = indicatorMatOff;
+		foreach(GameObject indicator in goArr){
+					indicator.renderer.material = indicatorMatOff;
 				}
 				
 	}

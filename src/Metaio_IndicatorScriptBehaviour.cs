@@ -156,8 +156,8 @@ public class Metaio_IndicatorScriptBehaviour : MonoBehaviour {
 		
 		// Every element needs a renderer; a null or renderer-less entry throws here and stops the
 		// rest of this frame's update.
-		foreach(GameObject indicatorMat in goArr){
-            indicatorMat.renderer.material = indicatorMatOff;
+		foreach(GameObject indicator in goArr){
+            indicator.renderer.material = indicatorMatOff;
         }
 		
 	}

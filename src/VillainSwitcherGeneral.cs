@@ -90,9 +90,9 @@ public class VillainSwitcherGeneral : MonoBehaviour {
 	
 	public void hideEveryone(GameObject[] arr)
 	{
-		foreach(GameObject ga in arr)
+		foreach(GameObject someone in arr)
 		{
-			ga.SetActive(false);
+			someone.SetActive(false);
 		}
 	}
 	
