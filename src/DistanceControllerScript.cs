@@ -148,7 +148,7 @@ public class DistanceControllerScript : MonoBehaviour {
 		infoContainer.transform.rotation = cameraRotation;
 		
 		// Forces the pole base to identity rotation every frame, whatever its parent does.
-		poleBase.transform.rotation = new Quaternion(0,0,0,1);
+		poleBase.transform.rotation = Quaternion.identity;
 		
 		distance = Vector3.Distance(ARCamera.transform.position, imageTarget.transform.position);
 		

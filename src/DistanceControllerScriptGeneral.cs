@@ -98,7 +98,7 @@ public class DistanceControllerScriptGeneral : MonoBehaviour {
 		// reset to identity so it stays world-aligned.
 		cameraRotation = ARCamera.transform.rotation;
 		infoContainer.transform.rotation = cameraRotation;
-		poleBase.transform.rotation = new Quaternion(0,0,0,1);
+		poleBase.transform.rotation = Quaternion.identity;
 		distance = Vector3.Distance(ARCamera.transform.position, imageTarget.transform.position);
 		// Integer division truncates: a distance of 1799.9 becomes 1799, then 35. The band 30..45
 		// therefore covers distances from 1500 up to, but not including, 2300.

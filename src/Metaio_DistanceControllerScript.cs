@@ -188,7 +188,7 @@ public class Metaio_DistanceControllerScript : MonoBehaviour {
 		infoContainer.transform.rotation = cameraRotation;
 		
 		//hard lock down the pole base PARENT for all character rotations(hack because the rotation values swap whith device rotation)
-		poleBase.transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 1.0f);
+		poleBase.transform.rotation = Quaternion.identity;
 
 		
 		/*
